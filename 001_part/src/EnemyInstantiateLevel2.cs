@@ -1,0 +1,342 @@
+using UnityEngine;
+using System.Collections;
+
+public class EnemyInstantiateLevel2 : MonoBehaviour {
+
+	public enum DutyLocation {
+
+		Deck,
+		Lift,
+		Tower
+		
+	}
+	
+	public DutyLocation dutyLocation;
+
+	public GameObject enemy, enemySquat, enemyRocket;
+
+	private UnityEngine.Object enemyInstance;
+
+	public Transform[] respawnLocationOnDeck;
+
+	public Transform[] standingLocationOnDeck;
+	
+	private Vector3 spawnLocation;
+	
+	private static bool isLocationSelected;
+	
+	public int numberOfEnemiesToSpawn;
+
+	public int numberOfEnemiesToRespawn;
+	
+	private bool areAllEnemiesSpawned;
+
+	private bool spawnedAllowed;
+	[HideInInspector]
+	public bool respawnedAllowed;
+	
+	/// <summary>
+	/// Static vacancy table shared by soldiers that claim and free standing spots. It is rebuilt in
+	/// Awake.
+	/// </summary>
+	private static bool[] islocationVacantOnDeck = null;
+
+	private int spawnLoopCounter;
+
+	public int numberOfRocketSoldiersToSpawn;
+	public int numberOfRocketSoldiersSpawnAtOneTime;
+
+	[HideInInspector]
+	public int currentlyRocketSoldiersOnDeck;
+
+	private int numberOfRocketEnemiesSpawed;
+
+	private bool spawnedRocketAllowed;
+	[HideInInspector]
+	public bool respawnedRocketAllowed;
+
+	private bool areAllRocketEnemiesSpawned;
+
+	private int spawnRocketLoopCounter;
+
+	private int rocketSoldiersRespawned;
+
+	private bool enemySpottedSoundPlayed = false;
+
+	private void Awake() {
+
+		// This must run in Awake, before the soldiers' Start claims spots.
+		InitializeLocationVacancy();
+		
+		isLocationSelected = false;
+		
+		areAllEnemiesSpawned = false;
+		spawnedAllowed = true;
+		respawnedAllowed = false;
+
+		spawnLoopCounter = 0;
+
+
+
+		areAllRocketEnemiesSpawned = false;
+		spawnedRocketAllowed = true;
+		respawnedRocketAllowed = false;
+		spawnRocketLoopCounter = 0;
+
+	}
+	
+	private void Start () {
+
+		
+		enemySpottedSoundPlayed = false;
+		spawnLoopCounter = 0;
+
+	}
+
+	private void Update () {
+
+
+		if (Time.timeScale > 0) {
+
+			// Spawns one at a time. spawnedAllowed stays false until SpawnSoldier finishes, so
+			// spawns come about 3 s apart.
+			if ( (numberOfEnemiesToSpawn > 0) && (spawnLoopCounter != numberOfEnemiesToSpawn) ) {
+				Spawn();
+
+				// The radio call plays once, when the second spawn starts.
+				if ( (spawnLoopCounter == 2) && (!enemySpottedSoundPlayed) ) {
+					enemySpottedSoundPlayed = true;
+					GameObject.FindGameObjectWithTag("tagMenuObject").GetComponent<RadioSounds>().PlaySoundEnemySpotted();
+				}
+			}
+			
+			if (numberOfEnemiesToRespawn > 0) {
+				Respawn ();
+			}
+
+			if ( (spawnLoopCounter >=2) && ( (numberOfRocketSoldiersToSpawn > 0) && (spawnRocketLoopCounter != numberOfRocketSoldiersToSpawn) ) ) {
+				SpawnRocketEnemy();
+									
+			}
+
+		}
+
+	}
+	
+	private void Spawn() {
+		
+		if (spawnedAllowed) {
+			spawnedAllowed = false;
+			
+			spawnLoopCounter++;
+
+			StartCoroutine("SpawnSoldier");
+
+		}
+			
+	}
+	
+	
+	IEnumerator SpawnSoldier() {
+		
+		yield return new WaitForSeconds(3);
+		
+		UnityEngine.Object enemySpawn = GetRandomEnemyType();
+
+		spawnLocation = GetRandomSpawnLocationOnDeck();
+			
+		enemyInstance = (UnityEngine.Object) Instantiate(enemySpawn, spawnLocation, Quaternion.identity);
+		
+		spawnedAllowed = true;
+		
+	}
+	
+	
+	private void Respawn() {
+		
+		int currentKills = GameObject.FindGameObjectWithTag("tagMenuObject").GetComponent<EnemyKillsStat>().currentKills;
+
+		// Respawning continues while kills do not exceed the limit. With a limit of 5 it runs
+		// through the 5th kill and stops at the 6th.
+		if ((numberOfEnemiesToRespawn - currentKills) >= 0) {
+
+			// A death sets respawnedAllowed, so each death gives at most one respawn, 3 s later.
+			if(respawnedAllowed) {
+				
+				respawnedAllowed = false;
+				
+				StartCoroutine("ReSpawnSoldier");
+				
+			}
+
+		}
+
+	}
+
+	
+	IEnumerator ReSpawnSoldier() {
+
+		yield return new WaitForSeconds(3);
+
+		rocketSoldiersRespawned = rocketSoldiersRespawned+1;
+		
+		UnityEngine.Object enemySpawn = GetRandomEnemyType();
+
+		spawnLocation = GetRandomSpawnLocationOnDeck();
+
+		enemyInstance = (UnityEngine.Object) Instantiate(enemySpawn, spawnLocation, Quaternion.identity);
+		
+	}
+
+
+	
+	private void SpawnRocketEnemy() {
+	
+	}
+
+	IEnumerator SpawnRocketSoldier() {
+		
+		yield return new WaitForSeconds(4);
+		
+		UnityEngine.Object enemySpawn = enemyRocket;
+		
+		spawnLocation = GetRandomSpawnLocationOnDeck();
+			
+		enemyInstance = (UnityEngine.Object) Instantiate(enemySpawn, spawnLocation, Quaternion.identity);
+		
+		spawnedRocketAllowed = true;
+		
+	}
+
+	private Vector3 GetRandomSpawnLocationOnDeck() {
+		
+		int randomIndex;
+		
+		// The int upper bound is exclusive, so any index in the array can be picked.
+		randomIndex = UnityEngine.Random.Range(0, respawnLocationOnDeck.Length);
+		
+		return respawnLocationOnDeck[randomIndex].position;
+
+		
+	}
+
+	/// <summary>
+	/// Lists vacant slots and claims one. index ends at the vacant count minus one.
+	/// </summary>
+	public int GetRandomStandingLocationNumber() {
+
+		int[] vacantList;
+		
+		vacantList = new int[standingLocationOnDeck.Length];
+
+		int index = -1;
+		
+		for (int counter = 0;counter <= (standingLocationOnDeck.Length - 1); counter++) {
+			if (islocationVacantOnDeck[counter]){
+				index++;
+				vacantList[index] = counter; 
+			}		
+		}
+		
+		// With exactly one vacant slot, that slot is taken directly.
+		if (index == 0) {
+
+			islocationVacantOnDeck[vacantList[0]] = false;
+
+			return vacantList[0];
+		}
+		
+		int randomIndex;
+		
+		// The upper bound is exclusive. With vacant slots {1, 3}, index is 1, so Range(0, 1)
+		// returns 0 and slot 1 is taken.
+		randomIndex = UnityEngine.Random.Range(0, index);
+		
+		islocationVacantOnDeck[vacantList[randomIndex]] = false;
+		
+		return vacantList[randomIndex];
+		
+	}
+	
+	/// <summary>
+	/// The number must come from GetRandomStandingLocationNumber.
+	/// </summary>
+	public Vector3 GetRandomStandingLocationOnDeck( int vacantLocationNumber ) {
+
+		return standingLocationOnDeck[vacantLocationNumber].position;
+		
+	}
+	
+	
+	public void SetLocationVacant(int vacantLocationNumber) {
+		
+		islocationVacantOnDeck[vacantLocationNumber] = true;
+		
+	}
+	
+	private void InitializeLocationVacancy() {
+		
+		islocationVacantOnDeck = new bool[standingLocationOnDeck.Length];
+		
+		for (int counter = 0; counter <= ( standingLocationOnDeck.Length - 1); counter++) {
+			
+			islocationVacantOnDeck[counter] = true;
+			
+		}
+		
+	}
+
+	private GameObject GetRandomEnemyType() {
+		
+		// Range(1, 3) returns 1 or 2, so both enemy types are equally likely.
+		int randomIndex = UnityEngine.Random.Range(1,3);
+		
+		if (randomIndex == 1) {
+			return enemy;
+		} 
+		else {
+			return enemySquat;
+		}
+
+		
+	}
+
+	/// <summary>
+	/// Scans only slots 0 to 7, so standingLocationOnDeck needs at least 8 entries. It returns a
+	/// position rather than a slot number.
+	/// </summary>
+	public Vector3 GetRandomStandingLocationForRocketSoldier() {
+
+		int[] vacantList;
+		
+		vacantList = new int[8];
+
+		int index = -1;
+		
+		for (int counter = 0;counter < 8; counter++) {
+			if (islocationVacantOnDeck[counter]){
+				index++;
+				vacantList[index] = counter; 
+			}		
+		}
+		
+		if (index == 0) {
+
+			islocationVacantOnDeck[vacantList[0]] = false;
+
+			return standingLocationOnDeck[vacantList[0]].position;
+
+		}
+		
+		int randomIndex;
+		
+		randomIndex = UnityEngine.Random.Range(0, index);
+		
+		islocationVacantOnDeck[vacantList[randomIndex]] = false;
+		
+		return standingLocationOnDeck[vacantList[randomIndex]].position;
+		
+	}
+
+	
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+
+[System.Serializable]
+public class RocketHit : MonoBehaviour
+{
+	public GameObject explosionPrefab;
+
+	public GameObject explosionAudio;
+
+	public bool startAudio;
+
+	public Transform target;
+	
+	
+	public virtual void  Start ()
+	{
+		startAudio = true;
+		target = GameObject.Find("First Person Controls").transform;
+		transform.LookAt(target);
+	}
+	
+	public virtual void  Update ()
+	{		
+		// Moves at most 40 units per second, whatever the frame rate.
+		transform.position = Vector3.MoveTowards(transform.position, target.position, 40 * Time.deltaTime);
+	}
+	
+	public virtual void  OnCollisionEnter ( Collision  collision  )
+	{
+		
+		print("m inside : " + collision.gameObject.name);
+		ContactPoint a = collision.contacts[0];
+		GameObject b = (GameObject) Instantiate(explosionPrefab, a.point, gameObject.transform.rotation);
+
+		// The sound plays at most once, and only when the SoundOn preference is the string "True".
+		if (startAudio) {
+			if (PlayerPrefs.GetString ("SoundOn") == "True") {
+				Instantiate (explosionAudio, a.point, gameObject.transform.rotation);
+			}
+			startAudio = false;
+		}
+		
+		Destroy(gameObject);
+	}
+	
+	public virtual void  Main ()
+	{
+	}
+	
+}

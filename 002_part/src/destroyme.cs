@@ -1,0 +1,32 @@
+using System;
+using UnityScript.Lang;
+using UnityEngine;
+
+[Serializable]
+public class destroyMe : MonoBehaviour
+{
+    public virtual void Start()
+    {
+        // Audio is enabled only when the saved preference equals "True" exactly.
+        if (PlayerPrefs.GetString("SoundOn") == "True")
+        {
+            audio.enabled = true;
+        }
+
+        Destroy(gameObject, 20f);
+    }
+
+    public virtual void Update()
+    {
+        // Mute follows the pause flag every frame.
+        if (PlayerRotation22222.isPause == true)
+        {
+            audio.mute = true;
+        }
+        else if (PlayerRotation22222.isPause == false)
+        {
+            audio.mute = false;
+        }
+    }
+
+}
