@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>
+/// A landed parachute soldier: it walks at the player and, in range, shoots at an interval,
+/// lowering PlayerProperties222.playerHealth. The health is static, as the rocket launcher's gun
+/// lowers it through the type.
+/// </summary>
+[System.Serializable]
+public class EnemyFakeAI : MonoBehaviour
+{
+	public static bool playerDead;
+	public static int myHealth;
+
+	public int startHealth = 5;
+	public float attackRange = 8;
+	public float fireInterval = 1.5f;
+	public int damage = 50;
+
+	float nextFireTime;
+
+	public virtual void Start ()
+	{
+		myHealth = startHealth;
+		nextFireTime = Time.time + fireInterval;
+	}
+
+	public virtual void Update ()
+	{
+		if (Time.timeScale < 1 || playerDead)
+			return;
+
+		PlayerProperties222 player = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerProperties222>();
+		((NavMeshAgent) gameObject.GetComponent(typeof(NavMeshAgent))).destination = player.transform.position;
+
+		if (Vector3.Distance(transform.position, player.transform.position) <= attackRange && Time.time >= nextFireTime)
+		{
+			nextFireTime = Time.time + fireInterval;
+			player.playerHealth -= damage;
+			if (player.playerHealth <= 0)
+				playerDead = true;
+		}
+	}
+}
