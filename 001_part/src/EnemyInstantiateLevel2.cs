@@ -191,6 +191,17 @@ public class EnemyInstantiateLevel2 : MonoBehaviour {
 
 	
 	private void SpawnRocketEnemy() {
+
+		// As Spawn does for soldiers: one spawn at a time, with at most
+		// numberOfRocketSoldiersSpawnAtOneTime on deck at once.
+		if (spawnedRocketAllowed && (currentlyRocketSoldiersOnDeck < numberOfRocketSoldiersSpawnAtOneTime)) {
+			spawnedRocketAllowed = false;
+
+			spawnRocketLoopCounter++;
+			currentlyRocketSoldiersOnDeck++;
+
+			StartCoroutine("SpawnRocketSoldier");
+		}
 	
 	}
 
@@ -248,9 +259,8 @@ public class EnemyInstantiateLevel2 : MonoBehaviour {
 		
 		int randomIndex;
 		
-		// The upper bound is exclusive. With vacant slots {1, 3}, index is 1, so Range(0, 1)
-		// returns 0 and slot 1 is taken.
-		randomIndex = UnityEngine.Random.Range(0, index);
+		// The upper bound is exclusive, so index + 1 lets every vacant slot be drawn.
+		randomIndex = UnityEngine.Random.Range(0, index + 1);
 		
 		islocationVacantOnDeck[vacantList[randomIndex]] = false;
 		
@@ -330,7 +340,7 @@ public class EnemyInstantiateLevel2 : MonoBehaviour {
 		
 		int randomIndex;
 		
-		randomIndex = UnityEngine.Random.Range(0, index);
+		randomIndex = UnityEngine.Random.Range(0, index + 1);
 		
 		islocationVacantOnDeck[vacantList[randomIndex]] = false;
 		

@@ -306,7 +306,7 @@ public class PlayerRotation22222 : MonoBehaviour
 																// between rockets can be anywhere from just over 0
 																// up to 1 second.
 																DFireTime=(int)Time.time+1;
-																if(PlayerPrefs.GetString("SoundOn")=="True")
+																if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 																AudioSource.PlayClipAtPoint(EmptyBurstSound, transform.position);
 															}
 													} else {
@@ -348,7 +348,7 @@ public class PlayerRotation22222 : MonoBehaviour
 										if (counterRL <= 0) {
 												if (Time.time > DFireTime) {
 														DFireTime = (int)Time.time + 1;
-														if (PlayerPrefs.GetString ("SoundOn") == "True")
+														if (PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 																AudioSource.PlayClipAtPoint (EmptyBurstSound, transform.position);
 												}
 										} else {
@@ -411,7 +411,7 @@ public class PlayerRotation22222 : MonoBehaviour
 			
 			SPlayerProperties.AKGun.animation.Play ("Fire");
 
-			if(PlayerPrefs.GetString("SoundOn")=="True"){
+			if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON){
 				audio.clip = FireSound;
 				audio.Play ();
 			}
@@ -448,7 +448,7 @@ public class PlayerRotation22222 : MonoBehaviour
 					if(rlGunBurst > 0)
 					{
 						StartCoroutine(checkHit ());
-						if(PlayerPrefs.GetString("SoundOn")=="True")
+						if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 						AudioSource.PlayClipAtPoint(RLFireSound, transform.position);
 						float setHeight =transform.position.y+0.05f; 
 						character.transform.position = new Vector3(character.transform.position.x,setHeight,character.transform.position.z);
@@ -497,18 +497,18 @@ public class PlayerRotation22222 : MonoBehaviour
 			if (hit.collider.tag == "Heli11" || hit.collider.tag == "Heli21" || hit.collider.tag == "Heli22" || hit.collider.tag == "Heli31" || hit.collider.tag == "Heli32" || hit.collider.tag == "Heli33" || hit.collider.tag == "Heli41" || hit.collider.tag == "Heli42" || hit.collider.tag == "Heli43" || hit.collider.tag == "Heli44" || hit.collider.tag == "Heli51" || hit.collider.tag == "Heli52" || hit.collider.tag == "Heli53" || hit.collider.tag == "Heli54" || hit.collider.tag == "Heli55" || hit.collider.tag == "Metal") {
 					GameObject effect = (GameObject)Instantiate (metalEffect, hit.point, transform.rotation);
 					Destroy (effect, 1);
-				if(PlayerPrefs.GetString("SoundOn")=="True")
+				if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 					audio.PlayOneShot (metalHit, 0.3f);
 
 			} else if (hit.collider.tag == "TChopper") {
 					GameObject effectChopper = (GameObject)Instantiate (metalEffect, hit.point, transform.rotation);
 					Destroy (effectChopper, 1);
-				if(PlayerPrefs.GetString("SoundOn")=="True")
+				if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 				audio.PlayOneShot (metalHit, 0.3f);
 			} else if (hit.collider.tag == "Commanche") {
 				GameObject effectCommanche= (GameObject)Instantiate (metalEffect, hit.point, transform.rotation);
 				Destroy (effectCommanche, 1);
-				if(PlayerPrefs.GetString("SoundOn")=="True")
+				if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 					audio.PlayOneShot (metalHit, 0.3f);
 			} else if (hit.collider.tag == "Enemy1") {
 				GameObject effectblood = (GameObject)Instantiate (bloodEffect, hit.point, transform.rotation);
@@ -538,7 +538,7 @@ public class PlayerRotation22222 : MonoBehaviour
 			
 			if (hit.collider.tag == "Container") {
 				GameObject metalEffect = (GameObject)Instantiate (prefebMetal, hit.point, transform.rotation);
-				if(PlayerPrefs.GetString("SoundOn")=="True")
+				if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 				AudioSource.PlayClipAtPoint (metalSound, transform.position);
 				Destroy (metalEffect, 0.25f);
 			}
@@ -555,7 +555,7 @@ public class PlayerRotation22222 : MonoBehaviour
 				
 				Destroy (metalHitEffect, 1);
 				
-				if(PlayerPrefs.GetString("SoundOn")=="True")
+				if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 					audio.PlayOneShot (metalHit, 2);
 			}
 			
@@ -626,7 +626,7 @@ public class PlayerRotation22222 : MonoBehaviour
 				Destroy (prefebRL, 1);
 				hit.collider.gameObject.SetActive (false);
 				heliPower = 10;
-				if(PlayerPrefs.GetString("SoundOn")=="True")
+				if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 				PlayAudioClip (Bomb, transform.position, 1.0f);
 			}
 			else if (hit.collider.tag == "TChopper") {
@@ -650,7 +650,7 @@ public class PlayerRotation22222 : MonoBehaviour
 					Handheld.Vibrate();
 					score += 100;
 					explosion = (GameObject)Instantiate (ChopperExplosion, hit.point, transform.rotation);
-					if(PlayerPrefs.GetString("SoundOn")=="True")
+					if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 					PlayAudioClip (Bomb, transform.position, 1.0f);
 					yield return new WaitForSeconds (1);
 					hit.collider.gameObject.SetActive (false);
@@ -677,7 +677,7 @@ public class PlayerRotation22222 : MonoBehaviour
 					Handheld.Vibrate();
 					score += 70;
 					explosion = (GameObject)Instantiate (commancheExplosion, hit.point, transform.rotation);
-					if(PlayerPrefs.GetString("SoundOn")=="True")
+					if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 					PlayAudioClip (Bomb, transform.position, 1.0f);
 				}
 			} else if (hit.collider.tag == "Enemy1") {
@@ -764,7 +764,7 @@ public class PlayerRotation22222 : MonoBehaviour
 			score += 20;
 
 			hit.collider.gameObject.SetActive(false);
-			if(PlayerPrefs.GetString("SoundOn")=="True")
+			if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 				AudioSource.PlayClipAtPoint (Bomb, transform.position);
 		}
 	}
@@ -778,7 +778,7 @@ public class PlayerRotation22222 : MonoBehaviour
 			score += 20;
 
 			hit.collider.gameObject.SetActive(false);
-			if(PlayerPrefs.GetString("SoundOn")=="True")
+			if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 				AudioSource.PlayClipAtPoint (Bomb, transform.position);
 		}
 	}
@@ -792,7 +792,7 @@ public class PlayerRotation22222 : MonoBehaviour
 			score += 20;
 
 			hit.collider.gameObject.SetActive(false);
-			if(PlayerPrefs.GetString("SoundOn")=="True")
+			if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 				AudioSource.PlayClipAtPoint (Bomb, transform.position);
 		}
 	}
@@ -806,7 +806,7 @@ public class PlayerRotation22222 : MonoBehaviour
 			score += 20;
 
 			hit.collider.gameObject.SetActive(false);
-			if(PlayerPrefs.GetString("SoundOn")=="True")
+			if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 				AudioSource.PlayClipAtPoint (Bomb, transform.position);
 		}
 	}
@@ -820,7 +820,7 @@ public class PlayerRotation22222 : MonoBehaviour
 			score += 20;
 
 			hit.collider.gameObject.SetActive(false);
-			if(PlayerPrefs.GetString("SoundOn")=="True")
+			if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 				AudioSource.PlayClipAtPoint (Bomb, transform.position);
 		}
 	}
@@ -834,7 +834,7 @@ public class PlayerRotation22222 : MonoBehaviour
 			score += 20;
 
 			hit.collider.gameObject.SetActive(false);
-			if(PlayerPrefs.GetString("SoundOn")=="True")
+			if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 				AudioSource.PlayClipAtPoint (Bomb, transform.position);
 		}
 	}
@@ -848,7 +848,7 @@ public class PlayerRotation22222 : MonoBehaviour
 			score += 20;
 
 			hit.collider.gameObject.SetActive(false);
-			if(PlayerPrefs.GetString("SoundOn")=="True")
+			if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 				AudioSource.PlayClipAtPoint (Bomb, transform.position);
 		}
 	}
@@ -862,7 +862,7 @@ public class PlayerRotation22222 : MonoBehaviour
 			score += 20;
 
 			hit.collider.gameObject.SetActive(false);
-			if(PlayerPrefs.GetString("SoundOn")=="True")
+			if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 				AudioSource.PlayClipAtPoint (Bomb, transform.position);
 		}
 	}
@@ -876,7 +876,7 @@ public class PlayerRotation22222 : MonoBehaviour
 			score += 20;
 
 			hit.collider.gameObject.SetActive(false);
-			if(PlayerPrefs.GetString("SoundOn")=="True")
+			if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 				AudioSource.PlayClipAtPoint (Bomb, transform.position);
 		}
 	}
@@ -890,7 +890,7 @@ public class PlayerRotation22222 : MonoBehaviour
 			score += 20;
 
 			hit.collider.gameObject.SetActive(false);
-			if(PlayerPrefs.GetString("SoundOn")=="True")
+			if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 				AudioSource.PlayClipAtPoint (Bomb, transform.position);
 		}
 	}
@@ -905,7 +905,7 @@ public class PlayerRotation22222 : MonoBehaviour
 			score += 20;
 
 			hit.collider.gameObject.SetActive(false);
-			if(PlayerPrefs.GetString("SoundOn")=="True")
+			if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 				AudioSource.PlayClipAtPoint (Bomb, transform.position);
 		}
 	}
@@ -919,7 +919,7 @@ public class PlayerRotation22222 : MonoBehaviour
 			score += 20;
 
 			hit.collider.gameObject.SetActive(false);
-			if(PlayerPrefs.GetString("SoundOn")=="True")
+			if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 				AudioSource.PlayClipAtPoint (Bomb, transform.position);
 		}
 	}
@@ -933,7 +933,7 @@ public class PlayerRotation22222 : MonoBehaviour
 			score += 20;
 
 			hit.collider.gameObject.SetActive(false);
-			if(PlayerPrefs.GetString("SoundOn")=="True")
+			if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 				AudioSource.PlayClipAtPoint (Bomb, transform.position);
 		}
 	}
@@ -947,7 +947,7 @@ public class PlayerRotation22222 : MonoBehaviour
 			score += 20;
 
 			hit.collider.gameObject.SetActive(false);
-			if(PlayerPrefs.GetString("SoundOn")=="True")
+			if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 				AudioSource.PlayClipAtPoint (Bomb, transform.position);
 		}
 	}
@@ -961,7 +961,7 @@ public class PlayerRotation22222 : MonoBehaviour
 			score += 20;
 
 			hit.collider.gameObject.SetActive(false);
-			if(PlayerPrefs.GetString("SoundOn")=="True")
+			if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 				AudioSource.PlayClipAtPoint (Bomb, transform.position);
 		}
 	}
@@ -979,7 +979,7 @@ public class PlayerRotation22222 : MonoBehaviour
 			Handheld.Vibrate();
 			score += 100;
 			explosion = (GameObject)Instantiate (ChopperExplosion, hit.point, transform.rotation);
-			if(PlayerPrefs.GetString("SoundOn")=="True")
+			if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 				PlayAudioClip (Bomb, transform.position, 1.0f);
 			yield return new WaitForSeconds (1);
 			hit.collider.gameObject.SetActive (false);
@@ -1000,7 +1000,7 @@ public class PlayerRotation22222 : MonoBehaviour
 			score += 70;
 			explosion = (GameObject)Instantiate (commancheExplosion, hit.point, transform.rotation);
 			Destroy (explosion, 2.5f);
-			if(PlayerPrefs.GetString("SoundOn")=="True")
+			if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 				PlayAudioClip (Bomb, transform.position, 1.0f);
 			hit.collider.gameObject.SetActive (false);
 		}

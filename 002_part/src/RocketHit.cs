@@ -32,9 +32,9 @@ public class RocketHit : MonoBehaviour
 		ContactPoint a = collision.contacts[0];
 		GameObject b = (GameObject) Instantiate(explosionPrefab, a.point, gameObject.transform.rotation);
 
-		// The sound plays at most once, and only when the SoundOn preference is the string "True".
+		// The sound plays at most once, and only while the sound setting is on.
 		if (startAudio) {
-			if (PlayerPrefs.GetString ("SoundOn") == "True") {
+			if (PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON) {
 				Instantiate (explosionAudio, a.point, gameObject.transform.rotation);
 			}
 			startAudio = false;

@@ -7,8 +7,8 @@ public class destroyMe : MonoBehaviour
 {
     public virtual void Start()
     {
-        // Audio is enabled only when the saved preference equals "True" exactly.
-        if (PlayerPrefs.GetString("SoundOn") == "True")
+        // Audio is enabled only while the sound setting is on.
+        if (PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
         {
             audio.enabled = true;
         }
