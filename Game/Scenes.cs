@@ -342,7 +342,7 @@ public static class Scenes
 		departing.target = Make ("HeliExit", -80, 20, 80).transform;
 		departing.verticalDistance = 10;
 		departing.maxMovementSpeed = 15;
-		GameObject heliDeActivate = Make ("HeliDeActivate", -36, 20, 51);
+		GameObject heliDeActivate = Make ("HeliDeActivate", -80, 30, 80);
 		Box (heliDeActivate, 12, 12, 12).isTrigger = true;
 		heliDeActivate.AddComponent<EnemyHeliDeActivate> ();
 

@@ -14,7 +14,7 @@ public class EnemyFakeAI : MonoBehaviour
 	public int startHealth = 5;
 	public float attackRange = 8;
 	public float fireInterval = 1.5f;
-	public int damage = 50;
+	public int damage = 100;
 
 	float nextFireTime;
 
@@ -30,14 +30,23 @@ public class EnemyFakeAI : MonoBehaviour
 			return;
 
 		PlayerProperties222 player = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerProperties222>();
-		((NavMeshAgent) gameObject.GetComponent(typeof(NavMeshAgent))).destination = player.transform.position;
+		NavMeshAgent agent = (NavMeshAgent) gameObject.GetComponent(typeof(NavMeshAgent));
 
-		if (Vector3.Distance(transform.position, player.transform.position) <= attackRange && Time.time >= nextFireTime)
+		// Heads for the player until in range, then stands and shoots.
+		if (Vector3.Distance(transform.position, player.transform.position) > attackRange)
 		{
-			nextFireTime = Time.time + fireInterval;
-			player.playerHealth -= damage;
-			if (player.playerHealth <= 0)
-				playerDead = true;
+			agent.destination = player.transform.position;
+		}
+		else
+		{
+			agent.destination = transform.position;
+			if (Time.time >= nextFireTime)
+			{
+				nextFireTime = Time.time + fireInterval;
+				player.playerHealth -= damage;
+				if (player.playerHealth <= 0)
+					playerDead = true;
+			}
 		}
 	}
 }

@@ -441,6 +441,7 @@ namespace UnityEngine
 				tap = new Vector2 (float.Parse (xy [0], CultureInfo.InvariantCulture), float.Parse (xy [1], CultureInfo.InvariantCulture));
 				Frame ();
 				tap = null;
+				Frame ();
 				break;
 			case "key":
 				KeyCode key;
