@@ -185,6 +185,7 @@ public static class Scenes
 		// The ship: a deck whose top is at y 0, with the sea below it.
 		Box (Make ("Deck", 0, -0.5f, 10), 30, 1, 40).tag = "Terrain";
 		Box (Make ("Water", 0, -3, 0), 400, 2, 400).tag = "Water";
+		Box (Make ("HealthPickup", -8, 0.5f, 3), 1, 1, 1).tag = "Health";
 
 		// The player stands at the origin; its body, the FPS target and the controller share one box.
 		GameObject player = Make ("Player", 0, 1, 0);
@@ -382,16 +383,17 @@ public static class Scenes
 		patrol.pointa = Make ("PointA", -25, 20, 60);
 		patrol.pointb = Make ("PointB", 25, 20, 60);
 		patrol.pointc = Make ("PointC", 0, 25, 90);
+		patrol.speed = 10;
 		GameObject heliSound = Make ("HeliSound", 0, 20, 60);
 		Source (heliSound, "heliSound", true);
-		GameObject transportChopper = Make ("TChopper", -10, 15, 50);
+		GameObject transportChopper = Make ("TChopper", -30, 10, 40);
 		transportChopper.tag = "TChopper";
 		Box (transportChopper, 6, 4, 10);
-		Make ("Fire1", -10, 15, 50, transportChopper).SetActive (false);
-		GameObject commanche = Make ("Commanche", 12, 18, 55);
+		Make ("Fire1", -30, 10, 40, transportChopper).SetActive (false);
+		GameObject commanche = Make ("Commanche", 30, 12, 45);
 		commanche.tag = "Commanche";
 		Box (commanche, 4, 3, 8);
-		Make ("Fire1", 12, 18, 55, commanche).SetActive (false);
+		Make ("Fire1", 30, 12, 45, commanche).SetActive (false);
 		gameMenu.heliSound = heliSound;
 		gameMenu.enemyHeliSound = enemyHeli;
 

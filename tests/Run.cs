@@ -25,12 +25,13 @@ public sealed class Run : IDisposable
 		Engine.Boot ();
 	}
 
-	/// <summary>Starts in a mission scene, loaded as LoadMissionLevel loads it.</summary>
+	/// <summary>Starts in a mission scene, loaded as LoadMissionLevel loads it, after its first frame.</summary>
 	public static Run Mission (int level, params string[] prefs)
 	{
 		Run run = new Run (prefs);
 		PlayerPrefs.SetInt (GameConstants.KEY_CURRENT_MISSION_LEVEL, level);
 		Application.LoadLevel ("MissionLevel" + level);
+		Engine.Frame ();
 		Engine.Frame ();
 		return run;
 	}
@@ -43,6 +44,8 @@ public sealed class Run : IDisposable
 			Engine.Command (command);
 		return output.ToString ().Substring (start);
 	}
+
+	public string Output { get { return output.ToString (); } }
 
 	public static T Find<T> (string name) { return GameObject.Find (name).GetComponent<T> (); }
 

@@ -24,6 +24,11 @@ public class EnemyHeliInvoke : MonoBehaviour {
 
 		isHeliInvoked = false;
 		isHeliInitialized = false;
+		// The wave's other flags are static too; a mission that ended mid-wave must not start the
+		// next one with its soldiers already out.
+		shouldInstantiateHeliEnemy = false;
+		EnemyHeli.heliEnemiesJumpOut = false;
+		EnemyHeliReturn.heliDepart = false;
 
 	}
 	

@@ -26,10 +26,10 @@ public class EnemyFakeAI : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		if (Time.timeScale < 1 || playerDead)
+		PlayerProperties222 player = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerProperties222>();
+		if (Time.timeScale < 1 || player.playerHealth <= 0)
 			return;
 
-		PlayerProperties222 player = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerProperties222>();
 		NavMeshAgent agent = (NavMeshAgent) gameObject.GetComponent(typeof(NavMeshAgent));
 
 		// Heads for the player until in range, then stands and shoots.
