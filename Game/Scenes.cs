@@ -185,7 +185,7 @@ public static class Scenes
 		// The ship: a deck whose top is at y 0, with the sea below it.
 		Box (Make ("Deck", 0, -0.5f, 10), 30, 1, 40).tag = "Terrain";
 		Box (Make ("Water", 0, -3, 0), 400, 2, 400).tag = "Water";
-		Box (Make ("HealthPickup", -8, 0.5f, 3), 1, 1, 1).tag = "Health";
+		Box (Make ("HealthPickup", 8, 0.5f, 3), 1, 1, 1).tag = "Health";
 
 		// The player stands at the origin; its body, the FPS target and the controller share one box.
 		GameObject player = Make ("Player", 0, 1, 0);
@@ -454,15 +454,15 @@ public static class Scenes
 		launcher.ammoTextCount = showAlerts.ammoTextCount;
 
 		// A parachute soldier drops onto the deck and comes at the rocket launcher.
-		GameObject paratrooper = Make ("Paratrooper", 4, 12, 12);
+		GameObject paratrooper = Make ("Paratrooper", -12, 12, 4);
 		paratrooper.tag = "Enemy1";
 		Box (paratrooper, 1, 2, 1);
 		Body (paratrooper, true);
 		Animation paratrooperAnimation = paratrooper.AddComponent<Animation> ();
 		Anim (paratrooperAnimation, "Reload_standing", 1);
 		Anim (paratrooperAnimation, "Daying_on_belt", 2);
-		Make ("Parachute", 4, 13.5f, 12, paratrooper);
-		GameObject droppedParachute = Make ("DroppedParachute", 4, 1, 12);
+		Make ("Parachute", -12, 13.5f, 4, paratrooper);
+		GameObject droppedParachute = Make ("DroppedParachute", -12, 1, 4);
 		droppedParachute.SetActive (false);
 		paratrooper.AddComponent<RemoveParachute> ().ParachutePrefab = droppedParachute;
 		NavMeshAgent agent = paratrooper.AddComponent<NavMeshAgent> ();
