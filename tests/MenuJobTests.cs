@@ -47,8 +47,8 @@ public class MenuJobTests
 			run.Do ("key Escape", "click Yes");
 			Assert.True (Engine.quit);
 			string prefs = File.ReadAllText (run.prefsFile);
-			Assert.Contains ("StartAppID\tint\t0", prefs);
-			Assert.Contains ("Intertial\tint\t0", prefs);
+			Assert.Contains ("StartAppID\t0", prefs);
+			Assert.Contains ("Intertial\t0", prefs);
 		}
 	}
 

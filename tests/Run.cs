@@ -15,10 +15,10 @@ public sealed class Run : IDisposable
 	readonly TextWriter console = Console.Out;
 	public readonly string prefsFile = Path.GetTempFileName ();
 
-	/// <summary>Saved preferences as "key value" pairs of ints.</summary>
+	/// <summary>Saved preferences as "key value" pairs.</summary>
 	public Run (params string[] prefs)
 	{
-		File.WriteAllLines (prefsFile, Array.ConvertAll (prefs, p => p.Replace (" ", "\tint\t")));
+		File.WriteAllLines (prefsFile, Array.ConvertAll (prefs, p => p.Replace (' ', '\t')));
 		Environment.SetEnvironmentVariable ("PLAYERPREFS_FILE", prefsFile);
 		Scenes.Register ();
 		Console.SetOut (output);

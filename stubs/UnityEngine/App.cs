@@ -37,7 +37,7 @@ namespace UnityEngine
 	/// <summary>Kept in a file: PLAYERPREFS_FILE, else playerprefs.txt in the working folder.</summary>
 	public static class PlayerPrefs
 	{
-		static readonly Dictionary<string, object> values = new Dictionary<string, object> ();
+		static readonly Dictionary<string, int> values = new Dictionary<string, int> ();
 
 		static string FilePath { get { return Environment.GetEnvironmentVariable ("PLAYERPREFS_FILE") ?? "playerprefs.txt"; } }
 
@@ -48,16 +48,16 @@ namespace UnityEngine
 				return;
 			foreach (string line in File.ReadAllLines (FilePath)) {
 				string[] parts = line.Split ('\t');
-				if (parts.Length == 3)
-					values [parts [0]] = parts [1] == "int" ? (object)int.Parse (parts [2]) : parts [2];
+				if (parts.Length == 2)
+					values [parts [0]] = int.Parse (parts [1]);
 			}
 		}
 
 		public static void Save ()
 		{
 			List<string> lines = new List<string> ();
-			foreach (KeyValuePair<string, object> pair in values)
-				lines.Add (pair.Key + "\t" + (pair.Value is int ? "int" : "string") + "\t" + pair.Value);
+			foreach (KeyValuePair<string, int> pair in values)
+				lines.Add (pair.Key + "\t" + pair.Value);
 			File.WriteAllLines (FilePath, lines);
 		}
 
@@ -67,19 +67,11 @@ namespace UnityEngine
 
 		public static int GetInt (string key, int defaultValue)
 		{
-			object value;
-			return values.TryGetValue (key, out value) && value is int ? (int)value : defaultValue;
+			int value;
+			return values.TryGetValue (key, out value) ? value : defaultValue;
 		}
 
 		public static void SetInt (string key, int value) { values [key] = value; }
-
-		public static string GetString (string key)
-		{
-			object value;
-			return values.TryGetValue (key, out value) && value is string ? (string)value : "";
-		}
-
-		public static void SetString (string key, string value) { values [key] = value; }
 	}
 
 	/// <summary>60 frames a real second; deltaTime is timeScale / 60 and time is scaled time.</summary>
@@ -90,7 +82,7 @@ namespace UnityEngine
 		public static float deltaTime { get { return timeScale / 60; } }
 	}
 
-	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, R = 114 }
+	public enum KeyCode { None = 0, Escape = 27, R = 114 }
 
 	public struct Touch
 	{
@@ -133,7 +125,7 @@ namespace UnityEngine
 		public static void DrawRay (Vector3 start, Vector3 direction, Color color) { }
 	}
 
-	public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0, InversedLarge = 1, Small = 2, InversedSmall = 3 }
+	public enum AndroidActivityIndicatorStyle { Large = 0 }
 
 	public static class Handheld
 	{

@@ -29,7 +29,6 @@ namespace UnityEngine
 			public float resumeAt;
 			public AsyncOperation operation;
 			public int frame = frameCount;
-			public Coroutine handle = new Coroutine ();
 		}
 
 		internal static readonly List<GameObject> objects = new List<GameObject> ();
@@ -221,7 +220,7 @@ namespace UnityEngine
 			routine.stack.Push (body);
 			if (Step (routine))
 				routines.Add (routine);
-			return routine.handle;
+			return new Coroutine ();
 		}
 
 		/// <summary>Runs a coroutine to its next yield; false once it has ended.</summary>
@@ -242,10 +241,8 @@ namespace UnityEngine
 				if (!more) {
 					if (routine.stack.Count > 0)
 						routine.stack.Pop ();
-					if (routine.stack.Count == 0) {
-						routine.handle.done = true;
+					if (routine.stack.Count == 0)
 						return false;
-					}
 					continue;
 				}
 				object current = top.Current;
@@ -364,7 +361,7 @@ namespace UnityEngine
 			for (Type t = source.GetType (); t != typeof(Object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					bool engineType = t.Assembly == typeof(Engine).Assembly;
-					if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsInitOnly || (!engineType && !f.IsPublic && f.GetCustomAttribute<SerializeField> () == null))
+					if (f.IsDefined (typeof(NonSerializedAttribute)) || f.IsInitOnly || (!engineType && !f.IsPublic && f.GetCustomAttribute<SerializeField> () == null))
 						continue;
 					object value = f.GetValue (source);
 					Array array = value as Array;

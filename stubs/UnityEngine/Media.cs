@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public enum PlayMode { StopSameLayer, StopAll }
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
 
 	public class AnimationClip : Object
 	{
