@@ -174,12 +174,12 @@ namespace UnityEngine
 					}
 				body.position = next;
 			}
-			colliders = Engine.ActiveColliders ();
+			List<bool> moves = colliders.ConvertAll (Moves);
 			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>> ();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++) {
 					Collider a = colliders [i], b = colliders [j];
-					if (a.gameObject == b.gameObject || !(Moves (a) || Moves (b)) || !Overlap (a, b, 1e-3f))
+					if (a.gameObject == b.gameObject || !(moves [i] || moves [j]) || !Overlap (a, b, 1e-3f))
 						continue;
 					KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider> (a, b);
 					now.Add (pair);
