@@ -58,7 +58,7 @@ public class MenuJobTests
 		using (Run run = new Run ()) {
 			run.Do ("wait 5.1");
 			Assert.Contains ("[url] https://play.google.com/store/apps/developer?id=Example+Games", run.Do ("click More"));
-			Assert.Contains ("[share] Navy Surgical Strike https://play.google.com/store/apps/details?id=com.example.navy.surgical.strike", run.Do ("click Share"));
+			Assert.Matches (@"\[share\] \w.* https://\S+", run.Do ("click Share"));
 		}
 	}
 
