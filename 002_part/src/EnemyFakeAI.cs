@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A landed parachute soldier: it walks at the player and, in range, shoots at an interval,
-/// lowering PlayerProperties222.playerHealth. The health is static, as the rocket launcher's gun
-/// lowers it through the type.
+/// lowering PlayerProperties222.playerHealth. Its own health, myHealth, is static, as the rocket
+/// launcher's gun lowers it through the type.
 /// </summary>
 [System.Serializable]
 public class EnemyFakeAI : MonoBehaviour
