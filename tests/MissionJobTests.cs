@@ -295,6 +295,12 @@ public class MissionJobTests
 			Assert.Equal (1000, player.playerHealth);
 			run.Do ("wait 0.3", "aim Paratrooper", Fire);
 			Assert.Equal (4, EnemyFakeAI.myHealth);
+			// The killing shot waits before it stops the soldier; a shot at another target meanwhile
+			// must not change what it hit.
+			EnemyFakeAI.myHealth = 1;
+			string shots = run.Do ("wait 0.3", Fire, "aim Commanche", "wait 0.2", Fire, "wait 0.6");
+			Assert.False (GameObject.Find ("Paratrooper").GetComponent<EnemyFakeAI> ().enabled);
+			Assert.DoesNotContain ("[error]", shots);
 		}
 	}
 

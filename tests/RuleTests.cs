@@ -79,6 +79,15 @@ public class RuleTests
 				spawner.SetLocationVacant (second);
 			}
 			Assert.Equal (2, drawn.Count);
+			// With every spot taken, a draw takes none of them and frees none when its soldier dies.
+			claimed.Add (spawner.GetRandomStandingLocationNumber ());
+			claimed.Add (spawner.GetRandomStandingLocationNumber ());
+			int none = spawner.GetRandomStandingLocationNumber ();
+			Vector3 rocketSpot = spawner.GetRandomStandingLocationForRocketSoldier ();
+			Assert.DoesNotContain (spawner.standingLocationOnDeck, spot =>
+				Vector3.Distance (spot.position, spawner.GetRandomStandingLocationOnDeck (none)) < 0.1f || Vector3.Distance (spot.position, rocketSpot) < 0.1f);
+			spawner.SetLocationVacant (none);
+			Assert.DoesNotContain (spawner.GetRandomStandingLocationNumber (), claimed);
 		}
 	}
 

@@ -232,7 +232,8 @@ public class EnemyInstantiateLevel2 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Lists vacant slots and claims one. index ends at the vacant count minus one.
+	/// Lists vacant slots and claims one, or returns -1 when none is vacant. index ends at the
+	/// vacant count minus one.
 	/// </summary>
 	public int GetRandomStandingLocationNumber() {
 
@@ -249,6 +250,11 @@ public class EnemyInstantiateLevel2 : MonoBehaviour {
 			}		
 		}
 		
+		// With no vacant slot none is claimed; -1 stands for the last spawn point.
+		if (index == -1) {
+			return -1;
+		}
+
 		// With exactly one vacant slot, that slot is taken directly.
 		if (index == 0) {
 
@@ -269,9 +275,14 @@ public class EnemyInstantiateLevel2 : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The number must come from GetRandomStandingLocationNumber.
+	/// The number must come from GetRandomStandingLocationNumber. With -1, no vacant slot, the
+	/// soldier keeps to the last spawn point rather than share a taken slot.
 	/// </summary>
 	public Vector3 GetRandomStandingLocationOnDeck( int vacantLocationNumber ) {
+
+		if (vacantLocationNumber == -1) {
+			return spawnLocation;
+		}
 
 		return standingLocationOnDeck[vacantLocationNumber].position;
 		
@@ -280,6 +291,10 @@ public class EnemyInstantiateLevel2 : MonoBehaviour {
 	
 	public void SetLocationVacant(int vacantLocationNumber) {
 		
+		if (vacantLocationNumber == -1) {
+			return;
+		}
+
 		islocationVacantOnDeck[vacantLocationNumber] = true;
 		
 	}
@@ -330,6 +345,11 @@ public class EnemyInstantiateLevel2 : MonoBehaviour {
 			}		
 		}
 		
+		// With none vacant among them, the soldier keeps to the last spawn point.
+		if (index == -1) {
+			return spawnLocation;
+		}
+
 		if (index == 0) {
 
 			islocationVacantOnDeck[vacantList[0]] = false;

@@ -480,8 +480,12 @@ public class PlayerRotation22222 : MonoBehaviour
 		// decided by this ray, not by where the bullet or rocket object flies.
 		Ray ray = Camera.main.ViewportPointToRay(new Vector3(0.5F,0.5F,0));
 
+		// Each shot keeps its own hit, as this coroutine waits and a later shot casts again. The
+		// static copy serves the hit methods called below before any wait.
+		RaycastHit hit;
 		if(!Physics.Raycast(ray, out hit))
 			yield break;
+		PlayerRotation22222.hit = hit;
 
 		if (hit.collider.tag == "RL_Heli") {
 			print ("Hit Heli ... ");
@@ -966,6 +970,8 @@ public class PlayerRotation22222 : MonoBehaviour
 		}
 	}
 	public virtual IEnumerator TChopperHit() {
+		// Its own copy, as it waits before hiding the chopper.
+		RaycastHit hit = PlayerRotation22222.hit;
 		// Starting from 100 at 2 per gun hit, it takes 50 hits. The hit object must have a Fire1
 		// child, which is shown once power drops below 50.
 		transportChopperPower -= 2;
