@@ -327,7 +327,7 @@ public static class Scenes
 		// The helicopter wave: it flies in to hover over the deck, soldiers appear at "ins" and the
 		// ones on board jump out, then it leaves through the trigger that ends the wave.
 		GameObject heliTarget = Make ("HeliTarget", 8, 15, 22);
-		GameObject enemyHeli = Make ("EnemyHeli", 80, 25, 80);
+		GameObject enemyHeli = Make ("EnemyHeli", 40, 20, 50);
 		enemyHeli.tag = "RL_Heli";
 		Box (enemyHeli, 4, 3, 8);
 		Body (enemyHeli, false).isKinematic = true;
@@ -337,12 +337,12 @@ public static class Scenes
 		arriving.target = heliTarget.transform;
 		arriving.helitarget = heliTarget;
 		arriving.verticalDistance = 5;
-		arriving.maxMovementSpeed = 15;
+		arriving.maxMovementSpeed = 20;
 		EnemyHeliReturn departing = enemyHeli.AddComponent<EnemyHeliReturn> ();
 		departing.enabled = false;
 		departing.target = Make ("HeliExit", -80, 20, 80).transform;
 		departing.verticalDistance = 10;
-		departing.maxMovementSpeed = 15;
+		departing.maxMovementSpeed = 30;
 		GameObject heliDeActivate = Make ("HeliDeActivate", -80, 30, 80);
 		Box (heliDeActivate, 12, 12, 12).isTrigger = true;
 		heliDeActivate.AddComponent<EnemyHeliDeActivate> ();

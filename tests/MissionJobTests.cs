@@ -105,7 +105,14 @@ public class MissionJobTests
 			GameObject heli = GameObject.Find ("EnemyHeli");
 			run.Do ("wait 5.1");
 			Assert.True (heli.GetComponent<EnemyHeli> ().enabled);
-			run.Do ("wait 5.1");
+			// It flies in down and toward the player, never faster than its top speed.
+			float fastest = 0;
+			for (int frame = 0; frame < 306; frame++) {
+				Vector3 before = heli.transform.position;
+				Engine.Frame ();
+				fastest = Math.Max (fastest, Vector3.Distance (before, heli.transform.position) * 60);
+			}
+			Assert.True (fastest <= heli.GetComponent<EnemyHeli> ().maxMovementSpeed + 0.01f);
 			Assert.Equal (4, With<HeliEnemySoldierAI> ().FindAll (g => g.name == "HeliSoldier(Clone)").Count);
 			Assert.True (Vector3.Distance (heli.transform.position, new Vector3 (8, 10, 22)) < 1);
 			GameObject onBoard = GameObject.Find ("HeliSoldierOnBoard1");

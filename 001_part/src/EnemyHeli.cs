@@ -38,8 +38,8 @@ public class EnemyHeli : MonoBehaviour {
 			if(!isLanded){
 		Vector3 movementDelta = (target.position - transform.position);
 		movementDelta.y -= verticalDistance;
-		// Takes the per-axis minimum of a proportional step and a step capped at maxMovementSpeed.
-		transform.position += Vector3.Min(movementDelta * Time.deltaTime, movementDelta.normalized * maxMovementSpeed * Time.deltaTime);
+		// A proportional step, capped at maxMovementSpeed whichever way the target lies.
+		transform.position += Vector3.ClampMagnitude(movementDelta * Time.deltaTime, maxMovementSpeed * Time.deltaTime);
 			}
 		}
 		

@@ -17,7 +17,7 @@ public class EnemyHeliReturn : MonoBehaviour {
 		Vector3 movementDelta = (target.position - transform.position);
 		// Climbs away, aiming verticalDistance above target.
 		movementDelta.y += verticalDistance;
-		transform.position += Vector3.Min(movementDelta * Time.deltaTime, movementDelta.normalized * maxMovementSpeed * Time.deltaTime);
+		transform.position += Vector3.ClampMagnitude(movementDelta * Time.deltaTime, maxMovementSpeed * Time.deltaTime);
 		// Resetting these every frame ends the jump-out and halts EnemyHeli's approach for as long
 		// as departure runs.
 		EnemyHeli.heliEnemiesJumpOut = false;

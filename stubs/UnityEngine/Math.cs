@@ -62,7 +62,11 @@ namespace UnityEngine
 			return current + delta / distance * maxDistanceDelta;
 		}
 
-		public static Vector3 Min (Vector3 a, Vector3 b) { return new Vector3 (Math.Min (a.x, b.x), Math.Min (a.y, b.y), Math.Min (a.z, b.z)); }
+		public static Vector3 ClampMagnitude (Vector3 vector, float maxLength)
+		{
+			float length = vector.magnitude;
+			return length > maxLength ? vector / length * maxLength : vector;
+		}
 
 		public static Vector3 Reflect (Vector3 direction, Vector3 normal) { return direction - 2 * Dot (direction, normal) * normal; }
 
