@@ -152,6 +152,8 @@ public class MissionJobTests
 			Assert.Equal (100, PlayerPrefs.GetInt ("TotalCash"));
 			Assert.Equal (20, PlayerPrefs.GetInt ("bestScore"));
 			Assert.Contains ("Text AmmoText: 3/4", run.Do ("show"));
+			// Held within the fire rate, the button neither fires nor clicks again.
+			Assert.DoesNotContain ("[audio] Sniper_fire", run.Do (Fire));
 		}
 	}
 

@@ -155,7 +155,7 @@ public class RuleTests
 	[Fact]
 	public void SoundIsOnWithoutASavedSettingAndOffSilencesTheMissionsSounds ()
 	{
-		string[] missionSounds = { "[audio] heliSound", "[audio] enemyHeliAudio", "[audio] seaWaves", "[audio] explosionSound", "[audio] enemySpotted", "[audio] fireClip", "[audio] RLFireSound", "[audio] Bomb" };
+		string[] missionSounds = { "[audio] heliSound", "[audio] enemyHeliAudio", "[audio] seaWaves", "[audio] explosionSound", "[audio] enemySpotted", "[audio] fireClip", "[audio] RLFireSound", "[audio] Sniper_fire", "[audio] Bomb" };
 		foreach (bool off in new[] { false, true })
 			using (Run run = Run.Mission (2, off ? "SoundOnAndOff 0" : "SoundOnAndOff 1")) {
 				run.Do ("wait 8", SwitchWeapon, "aim Heli11", Fire, "wait 12");

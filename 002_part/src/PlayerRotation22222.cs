@@ -297,6 +297,8 @@ public class PlayerRotation22222 : MonoBehaviour
 											// DFireTime check stops those repeated calls from
 											// spending more than one rocket per second.
 											if (bullets > 0 && SelWeapon == WEAPON_RL) {
+												// The click sounds once a shot, behind the shot's own gate, and only with sound on.
+												if (Time.time > DFireTime && PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 												audio.PlayOneShot (fireSnd);
 													if (counterRL <= 0) {
 															if(Time.time > DFireTime){
