@@ -39,7 +39,7 @@ public class PlayerRotation22222 : MonoBehaviour
 	int rlGunBurst = 1;
 	int timeReload = 0, DtimeReload = 0;
 	int countReload = 90,counterRL=2;
-	int DFireTime=0;
+	float DFireTime=0;
 	public int[ ] gunheliPower;
 	public int transportChopperPower;
 	public int commanchePower;
@@ -302,18 +302,15 @@ public class PlayerRotation22222 : MonoBehaviour
 												audio.PlayOneShot (fireSnd);
 													if (counterRL <= 0) {
 															if(Time.time > DFireTime){
-																// DFireTime holds whole seconds, so the next rocket
-																// is allowed once Time.time passes the following
-																// whole second. Firing at 3.7 stores 4, so the gap
-																// between rockets can be anywhere from just over 0
-																// up to 1 second.
-																DFireTime=(int)Time.time+1;
+																// DFireTime is set a second ahead, so shots and empty
+																// clicks come at least a second apart.
+																DFireTime=Time.time+1;
 																if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 																AudioSource.PlayClipAtPoint(EmptyBurstSound, transform.position);
 															}
 													} else {
 															if (Time.time > DFireTime) {
-																	DFireTime = (int)Time.time + 1;
+																	DFireTime = Time.time + 1;
 																	StartCoroutine (CameraJerk ());
 																	bullets--;
 															}
@@ -349,13 +346,13 @@ public class PlayerRotation22222 : MonoBehaviour
 								if (bullets > 0 && SelWeapon == WEAPON_RL)
 										if (counterRL <= 0) {
 												if (Time.time > DFireTime) {
-														DFireTime = (int)Time.time + 1;
+														DFireTime = Time.time + 1;
 														if (PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 																AudioSource.PlayClipAtPoint (EmptyBurstSound, transform.position);
 												}
 										} else {
 												if (Time.time > DFireTime) {
-														DFireTime = (int)Time.time + 1;
+														DFireTime = Time.time + 1;
 														StartCoroutine (CameraJerk ());
 														bullets--;
 												}
