@@ -1021,6 +1021,8 @@ public class PlayerRotation22222 : MonoBehaviour
 		source.spread = 150;
 		source.priority = 256;
 		source.Play();
+		// The object goes once the clip has played.
+		Destroy(go, clip.length);
 	}
 
 	public virtual void Main () {}

@@ -79,7 +79,10 @@ namespace UnityEngine
 		}
 	}
 
-	public class AudioClip : Object { }
+	public class AudioClip : Object
+	{
+		public float length;
+	}
 
 	/// <summary>The device's speaker: a clip that starts on an enabled, unmuted source of an active object prints a line.</summary>
 	public class AudioSource : Behaviour
