@@ -39,14 +39,16 @@ public class EnemyHeliInvoke : MonoBehaviour {
 
 			killsToInvokeHeli = GameObject.FindGameObjectWithTag("tagMenuObject").GetComponent<GameMenu>().GetKills();
 
-			// Runs every frame while isHeliInitialized is true. Each pass queues another
-			// HeliflyToArrive 5 s out and re-applies the script states.
+			// The first pass queues HeliflyToArrive 5 s out; every frame while isHeliInitialized is
+			// true re-applies the script states.
 			if (!isHeliInvoked && isHeliInitialized) {
 
 				Invoke ("HeliflyToArrive", 5);
-				InitializeScripts();
+				isHeliInvoked = true;
 
 			}
+			if (isHeliInitialized)
+				InitializeScripts();
 
 		}
 			
