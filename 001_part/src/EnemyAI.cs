@@ -189,7 +189,7 @@ public class EnemyAI : MonoBehaviour {
 		}
 		animation[attackAnimationClip.name].layer = 1;
 		animation.Play(attackAnimationClip.name);
-		Destroy (flameObject,0f);
+		Destroy (flameObject,0.07f);
 		animation.CrossFade (idleAnimationClip.name, 0.2f);
 		animation.Stop (idleAnimationClip.name);
 		

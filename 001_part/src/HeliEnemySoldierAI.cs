@@ -199,7 +199,7 @@ public class HeliEnemySoldierAI : MonoBehaviour
 
         animation[attackAnimationClip.name].layer = 1;
         animation.Play(attackAnimationClip.name);
-        Destroy(instance1, 0f);
+        Destroy(instance1, 0.07f);
         animation.CrossFade(idleAnimationClip.name, 0.2f);
         animation.Stop(idleAnimationClip.name);
     }
