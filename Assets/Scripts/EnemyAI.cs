@@ -40,9 +40,9 @@ public class EnemyAI : MonoBehaviour {
 
 	private int locationNumber = 0;
 
-	private int currentMissionLevel = 1;
+	private int currentMissionLevel = GameConstants.MISSION_LEVEL_1;
 
-	private int sfxSoundOnAndOffStatus = 1;
+	private int sfxSoundOnAndOffStatus = GameConstants.ON;
 
 	private void Awake() {
 	}

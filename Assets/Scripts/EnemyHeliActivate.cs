@@ -6,8 +6,8 @@ using System.Collections;
 /// </summary>
 public class EnemyHeliActivate : MonoBehaviour {
 
-	private int soundOnAndOffStatus = 1;
-	private int currentLevel = 1;
+	private int soundOnAndOffStatus = GameConstants.ON;
+	private int currentLevel = GameConstants.MISSION_LEVEL_1;
 
 	/// <summary>
 	/// Static and never reset to false here, so the call plays at most once per app run.

@@ -10,8 +10,8 @@ public class EnemyHeliDeActivate : MonoBehaviour {
 	/// This is separate from EnemyHeliActivate's flag, so each class can play the call once.
 	/// </summary>
 	private static bool tooManyEnemiesSoundPlayed = false;
-	private int soundOnAndOffStatus = 1;
-	private int currentLevel = 1;
+	private int soundOnAndOffStatus = GameConstants.ON;
+	private int currentLevel = GameConstants.MISSION_LEVEL_1;
 
 
 	void Start () {

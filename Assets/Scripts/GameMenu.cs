@@ -27,7 +27,7 @@ public class GameMenu : MonoBehaviour
     private WeaponBehavior weaponBehaviorScript;
 
     private float orginalTime = 1.0F;
-    private int soundOnAndOffStatus =1;
+    private int soundOnAndOffStatus =GameConstants.ON;
 
 
     public GameObject heliSound;

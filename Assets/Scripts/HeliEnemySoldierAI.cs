@@ -45,7 +45,7 @@ public class HeliEnemySoldierAI : MonoBehaviour
     /// </summary>
     private int locationNumber;
 
-    private int soundOnAndOffStatus = 1;
+    private int soundOnAndOffStatus = GameConstants.ON;
 
 
     void Awake()

@@ -18,7 +18,7 @@ public class RadioSounds : MonoBehaviour
 	/// <summary>
 	/// Stays on if the sound key has never been saved.
 	/// </summary>
-	int soundOnAndOffStatus = 1;	// 1 = OPEN, 0 = CLOSE
+	int soundOnAndOffStatus = GameConstants.ON;	// 1 = OPEN, 0 = CLOSE
 
 	void Awake ()
 	{

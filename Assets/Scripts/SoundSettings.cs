@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class SoundSettings : MonoBehaviour
 {
-	int soundOnAndOffStatus = 1;	// 1 = OPEN, 0 = CLOSE
+	int soundOnAndOffStatus = GameConstants.ON;	// 1 = OPEN, 0 = CLOSE
 
 	void Awake ()
 	{
