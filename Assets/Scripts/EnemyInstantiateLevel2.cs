@@ -59,7 +59,7 @@ public class EnemyInstantiateLevel2 : MonoBehaviour {
 
 	private int spawnRocketLoopCounter;
 
-	private int rocketSoldiersRespawned;
+	private int soldiersRespawned;
 
 	private bool enemySpottedSoundPlayed = false;
 
@@ -178,7 +178,7 @@ public class EnemyInstantiateLevel2 : MonoBehaviour {
 
 		yield return new WaitForSeconds(3);
 
-		rocketSoldiersRespawned = rocketSoldiersRespawned+1;
+		soldiersRespawned = soldiersRespawned+1;
 		
 		UnityEngine.Object enemySpawn = GetRandomEnemyType();
 

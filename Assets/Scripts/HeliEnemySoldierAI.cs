@@ -190,16 +190,16 @@ public class HeliEnemySoldierAI : MonoBehaviour
     {
         totalBullets--;
 
-        Object instance1 = new Object();
+        Object flameObject = new Object();
 
         if (animation.IsPlaying(attackAnimationClip.name) && !animation.IsPlaying(dieAnimationClip.name))
         {
-            instance1 = Instantiate(flame, bulletFirePosition.position, (bulletFirePosition.rotation));
+            flameObject = Instantiate(flame, bulletFirePosition.position, (bulletFirePosition.rotation));
         }
 
         animation[attackAnimationClip.name].layer = 1;
         animation.Play(attackAnimationClip.name);
-        Destroy(instance1, 0.07f);
+        Destroy(flameObject, 0.07f);
         animation.CrossFade(idleAnimationClip.name, 0.2f);
         animation.Stop(idleAnimationClip.name);
     }

@@ -8,11 +8,11 @@ public class HeliHitByRocket : MonoBehaviour
     public GameObject explosionEffect;
 
     GameObject explosionInstance;
-    Transform heliTransform;
+    Transform playerTransform;
     
     void Start()
     {
-        heliTransform = GameObject.FindGameObjectWithTag("Player").gameObject.transform;
+        playerTransform = GameObject.FindGameObjectWithTag("Player").gameObject.transform;
     }
 
     void Update () 
@@ -26,7 +26,7 @@ public class HeliHitByRocket : MonoBehaviour
         // stops this.
         if (collisionObject.collider.name == "Rocket(Clone)")
         {
-            explosionInstance = (GameObject)(Instantiate(explosionEffect, heliTransform.position, Quaternion.identity));
+            explosionInstance = (GameObject)(Instantiate(explosionEffect, playerTransform.position, Quaternion.identity));
         }        
     }
 }

@@ -540,10 +540,10 @@ public class PlayerRotation22222 : MonoBehaviour
 			
 			
 			if (hit.collider.tag == "Container") {
-				GameObject metalEffect = (GameObject)Instantiate (prefebMetal, hit.point, transform.rotation);
+				GameObject containerEffect = (GameObject)Instantiate (prefebMetal, hit.point, transform.rotation);
 				if(PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON)
 				AudioSource.PlayClipAtPoint (metalSound, transform.position);
-				Destroy (metalEffect, 0.25f);
+				Destroy (containerEffect, 0.25f);
 			}
 			else if (hit.collider.tag == "Health")
 			{
