@@ -145,7 +145,7 @@ public class EnemyInstantiateLevel2 : MonoBehaviour {
 
 		spawnLocation = GetRandomSpawnLocationOnDeck();
 			
-		enemyInstance = (UnityEngine.Object) Instantiate(enemySpawn, spawnLocation, Quaternion.identity);
+		enemyInstance = Instantiate(enemySpawn, spawnLocation, Quaternion.identity);
 		
 		spawnedAllowed = true;
 		
@@ -184,7 +184,7 @@ public class EnemyInstantiateLevel2 : MonoBehaviour {
 
 		spawnLocation = GetRandomSpawnLocationOnDeck();
 
-		enemyInstance = (UnityEngine.Object) Instantiate(enemySpawn, spawnLocation, Quaternion.identity);
+		enemyInstance = Instantiate(enemySpawn, spawnLocation, Quaternion.identity);
 		
 	}
 
@@ -213,7 +213,7 @@ public class EnemyInstantiateLevel2 : MonoBehaviour {
 		
 		spawnLocation = GetRandomSpawnLocationOnDeck();
 			
-		enemyInstance = (UnityEngine.Object) Instantiate(enemySpawn, spawnLocation, Quaternion.identity);
+		enemyInstance = Instantiate(enemySpawn, spawnLocation, Quaternion.identity);
 		
 		spawnedRocketAllowed = true;
 		

@@ -403,8 +403,6 @@ public class GameMenu : MonoBehaviour
     {
         Ironsights script = GameObject.FindGameObjectWithTag("Player").GetComponent<Ironsights>();
 
-        int tempBulletCount = GameObject.FindGameObjectWithTag("tagMenuObject").GetComponent<ShowAlerts>().bulletCount;
-
         if (script.reloading)
         {
             script.reloading = false;

@@ -150,7 +150,6 @@ public class PlayerRotation22222 : MonoBehaviour
 	}
 	
 	public virtual void Update() {
-		Transform Player=GameObject.Find ("Main Camera").transform;
 		if (Input.GetKeyDown(KeyCode.Escape) && SPlayerProperties.playerHealth>0){
 			isPause = !isPause;
 			if(!isPause)

@@ -56,8 +56,8 @@ public class RemoveParachute : MonoBehaviour
 		((EnemyFakeAI) gameObject.GetComponent(typeof(EnemyFakeAI))).enabled = true;
 		// Once the Rigidbody is destroyed, physics no longer moves the body under the enabled
 		// agent.
-		Destroy(((Rigidbody) gameObject.GetComponent(typeof(Rigidbody))));
-		Destroy(((RemoveParachute) gameObject.GetComponent(typeof(RemoveParachute))), 1f);
+		Destroy(gameObject.GetComponent(typeof(Rigidbody)));
+		Destroy(gameObject.GetComponent(typeof(RemoveParachute)), 1f);
 	}
 	
 	public virtual void  RemovePara ()

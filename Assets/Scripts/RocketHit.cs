@@ -29,13 +29,13 @@ public class RocketHit : MonoBehaviour
 	{
 		
 		print("m inside : " + collision.gameObject.name);
-		ContactPoint a = collision.contacts[0];
-		GameObject b = (GameObject) Instantiate(explosionPrefab, a.point, gameObject.transform.rotation);
+		ContactPoint contact = collision.contacts[0];
+		Instantiate(explosionPrefab, contact.point, gameObject.transform.rotation);
 
 		// The sound plays at most once, and only while the sound setting is on.
 		if (startAudio) {
 			if (PlayerPrefs.GetInt(GameConstants.KEY_SOUND_ON_AND_OFF, GameConstants.ON) == GameConstants.ON) {
-				Instantiate (explosionAudio, a.point, gameObject.transform.rotation);
+				Instantiate (explosionAudio, contact.point, gameObject.transform.rotation);
 			}
 			startAudio = false;
 		}
