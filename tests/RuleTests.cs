@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
-using static MissionJobTests;
+using static MissionTests;
 
-/// <summary>The rules the jobs rest on, related cases grouped.</summary>
+/// <summary>The rules the game rests on, related cases grouped.</summary>
 public class RuleTests
 {
 	[Fact]

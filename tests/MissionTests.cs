@@ -5,8 +5,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 9-24: a mission as Game builds it, played by typed commands and frames.</summary>
-public class MissionJobTests
+/// <summary>A mission as Game builds it, played by typed commands and frames.</summary>
+public class MissionTests
 {
 	internal const string Fire = "tap 1180 150", SwitchWeapon = "tap 1120 680", Shoot = "tap 640 360";
 
@@ -36,7 +36,7 @@ public class MissionJobTests
 	}
 
 	[Fact]
-	public void Job09_DeckSoldiersSpawnOneAtATimeTakeFreeSpotsAndHitThePlayer ()
+	public void DeckSoldiersSpawnOneAtATimeTakeFreeSpotsAndHitThePlayer ()
 	{
 		using (Run run = Run.Mission (1)) {
 			run.Do ("wait 3.05");
@@ -52,7 +52,7 @@ public class MissionJobTests
 	}
 
 	[Fact]
-	public void Job10_TheGunFiresCountsKillsWarnsWhenEmptyAndReloads ()
+	public void TheGunFiresCountsKillsWarnsWhenEmptyAndReloads ()
 	{
 		using (Run run = Run.Mission (1)) {
 			run.Do ("wait 13");
@@ -76,7 +76,7 @@ public class MissionJobTests
 	}
 
 	[Fact]
-	public void Job11_RocketSoldiersComeFromLevelTwoAndEnemyRocketsHitForFive ()
+	public void RocketSoldiersComeFromLevelTwoAndEnemyRocketsHitForFive ()
 	{
 		using (Run run = Run.Mission (2)) {
 			run.Do ("wait 5.5");
@@ -97,7 +97,7 @@ public class MissionJobTests
 	}
 
 	[Fact]
-	public void Job12_TheHelicopterArrivesItsSoldiersJumpOutAndItLeavesWithARadioWarning ()
+	public void TheHelicopterArrivesItsSoldiersJumpOutAndItLeavesWithARadioWarning ()
 	{
 		// A new start of the program: the radio call plays once a run.
 		typeof(EnemyHeliDeActivate).GetField ("tooManyEnemiesSoundPlayed", BindingFlags.NonPublic | BindingFlags.Static).SetValue (null, false);
@@ -128,7 +128,7 @@ public class MissionJobTests
 	}
 
 	[Fact]
-	public void Job13_TheWeaponSwitchSwapsGunAndRocketLauncher ()
+	public void TheWeaponSwitchSwapsGunAndRocketLauncher ()
 	{
 		using (Run run = Run.Mission (1)) {
 			run.Do ("wait 1", SwitchWeapon);
@@ -140,7 +140,7 @@ public class MissionJobTests
 	}
 
 	[Fact]
-	public void Job14_TheRocketLauncherDestroysAHelicopterAndSavesScoreAndCash ()
+	public void TheRocketLauncherDestroysAHelicopterAndSavesScoreAndCash ()
 	{
 		using (Run run = Run.Mission (1)) {
 			run.Do ("wait 1", SwitchWeapon, "aim Heli11");
@@ -158,7 +158,7 @@ public class MissionJobTests
 	}
 
 	[Fact]
-	public void Job15_PauseStopsTimeAndSoundsAndResumeClearsAReload ()
+	public void PauseStopsTimeAndSoundsAndResumeClearsAReload ()
 	{
 		using (Run run = Run.Mission (1)) {
 			run.Do ("wait 2.5", "key R");
@@ -175,7 +175,7 @@ public class MissionJobTests
 	}
 
 	[Fact]
-	public void Job16_MissionCompleteShowsKillsAndRewardThenReplayAndNext ()
+	public void MissionCompleteShowsKillsAndRewardThenReplayAndNext ()
 	{
 		using (Run run = Run.Mission (1)) {
 			CompleteMission ();
@@ -191,7 +191,7 @@ public class MissionJobTests
 	}
 
 	[Fact]
-	public void Job17_MissionFailsWhenThePlayerDiesThenRetryAndHome ()
+	public void MissionFailsWhenThePlayerDiesThenRetryAndHome ()
 	{
 		using (Run run = Run.Mission (1)) {
 			Assert.Contains ("[ads] AdMob interstitial", run.Do ("wait 45"));
@@ -204,7 +204,7 @@ public class MissionJobTests
 	}
 
 	[Fact]
-	public void Job18_ParachuteSoldierBringsTheRocketLauncherToGameOver ()
+	public void ParachuteSoldierBringsTheRocketLauncherToGameOver ()
 	{
 		using (Run run = Run.Mission (1)) {
 			run.Do ("wait 1", SwitchWeapon, "wait 20");
@@ -216,7 +216,7 @@ public class MissionJobTests
 	}
 
 	[Fact]
-	public void Job19_ParachuteSoldierLandsDropsTheParachuteAndARocketKillsIt ()
+	public void ParachuteSoldierLandsDropsTheParachuteAndARocketKillsIt ()
 	{
 		using (Run run = Run.Mission (1)) {
 			GameObject soldier = GameObject.Find ("Paratrooper");
@@ -234,7 +234,7 @@ public class MissionJobTests
 	}
 
 	[Fact]
-	public void Job20_EnemyRocketExplodesWithASoundThatMutesOnPauseAndGoes ()
+	public void EnemyRocketExplodesWithASoundThatMutesOnPauseAndGoes ()
 	{
 		using (Run run = Run.Mission (1)) {
 			string hit = run.Do ("wait 3");
@@ -252,7 +252,7 @@ public class MissionJobTests
 	}
 
 	[Fact]
-	public void Job21_PatrolFlightLoopsAThenBThenC ()
+	public void PatrolFlightLoopsAThenBThenC ()
 	{
 		using (Run.Mission (1)) {
 			Transform heli = GameObject.Find ("Heli11").transform;
@@ -270,7 +270,7 @@ public class MissionJobTests
 	}
 
 	[Fact]
-	public void Job22_ASoldierThatFallsIntoTheWaterDies ()
+	public void ASoldierThatFallsIntoTheWaterDies ()
 	{
 		using (Run run = Run.Mission (1)) {
 			UnityEngine.Object.Instantiate (Run.Find<EnemyInstantiateLevel2> ("GameMenu").enemy, GameObject.Find ("RespawnLocationEdge").transform.position, Quaternion.identity);
@@ -281,7 +281,7 @@ public class MissionJobTests
 	}
 
 	[Fact]
-	public void Job23_TheLaunchersMachineGunWearsDownEachTargetByItsTag ()
+	public void TheLaunchersMachineGunWearsDownEachTargetByItsTag ()
 	{
 		using (Run run = Run.Mission (1)) {
 			run.Do ("wait 3", SwitchWeapon);
@@ -314,7 +314,7 @@ public class MissionJobTests
 	}
 
 	[Fact]
-	public void Job24_TestingScriptSelectsTheGunOnceAndShowsTheMainPanel ()
+	public void TestingScriptSelectsTheGunOnceAndShowsTheMainPanel ()
 	{
 		using (Run run = Run.Mission (1)) {
 			Assert.Contains ("Called", run.Output);

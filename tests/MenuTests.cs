@@ -2,13 +2,13 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1-8: the splash, the main menu and the way into a mission, as a player types them.</summary>
-public class MenuJobTests
+/// <summary>The splash, the main menu and the way into a mission, as a player types them.</summary>
+public class MenuTests
 {
 	static bool Active (string name) { return GameObject.Find (name) != null; }
 
 	[Fact]
-	public void Job01_SplashOpensTheMainMenuAfterFiveSecondsAndTheBackKeyQuits ()
+	public void SplashOpensTheMainMenuAfterFiveSecondsAndTheBackKeyQuits ()
 	{
 		using (Run run = new Run ()) {
 			Assert.DoesNotContain ("[scene] MainMenu", run.Do ("wait 4.9"));
@@ -21,7 +21,7 @@ public class MenuJobTests
 	}
 
 	[Fact]
-	public void Job02_PlayAndSettingsOpenTheirPanelsAndEscapeGoesBack ()
+	public void PlayAndSettingsOpenTheirPanelsAndEscapeGoesBack ()
 	{
 		using (Run run = new Run ()) {
 			run.Do ("wait 5.1", "click Play");
@@ -36,7 +36,7 @@ public class MenuJobTests
 	}
 
 	[Fact]
-	public void Job03_QuitDialogTogglesWithEscapeAndYesResetsTheAdFlagsAndQuits ()
+	public void QuitDialogTogglesWithEscapeAndYesResetsTheAdFlagsAndQuits ()
 	{
 		using (Run run = new Run ()) {
 			run.Do ("wait 5.1", "key Escape");
@@ -53,7 +53,7 @@ public class MenuJobTests
 	}
 
 	[Fact]
-	public void Job04_MoreOpensTheStoreAndShareSharesTheGame ()
+	public void MoreOpensTheStoreAndShareSharesTheGame ()
 	{
 		using (Run run = new Run ()) {
 			run.Do ("wait 5.1");
@@ -63,7 +63,7 @@ public class MenuJobTests
 	}
 
 	[Fact]
-	public void Job05_SplashAdOnTheFirstVisitThenBannerAndAnInterstitialAfterAMission ()
+	public void SplashAdOnTheFirstVisitThenBannerAndAnInterstitialAfterAMission ()
 	{
 		using (Run run = new Run ())
 			Assert.Contains ("[ads] StartApp splash", run.Do ("wait 5.1"));
@@ -77,7 +77,7 @@ public class MenuJobTests
 	}
 
 	[Fact]
-	public void Job06_SoundAndMusicTogglesAreSavedShownAndHeard ()
+	public void SoundAndMusicTogglesAreSavedShownAndHeard ()
 	{
 		using (Run run = new Run ("StartAppID 1")) {
 			run.Do ("wait 5.1", "tap 100 120", "tap 100 50");
@@ -97,7 +97,7 @@ public class MenuJobTests
 	}
 
 	[Fact]
-	public void Job07_ACompletedMissionUnlocksTheNextOneAfterARestart ()
+	public void ACompletedMissionUnlocksTheNextOneAfterARestart ()
 	{
 		string[] saved;
 		using (Run run = Run.Mission (1)) {
@@ -114,7 +114,7 @@ public class MenuJobTests
 	}
 
 	[Fact]
-	public void Job08_ChoosingAMissionSavesItAndLoadsItBehindTheProgressBar ()
+	public void ChoosingAMissionSavesItAndLoadsItBehindTheProgressBar ()
 	{
 		using (Run run = new Run ("StartAppID 1", "TotalUnlockedMissions 6")) {
 			run.Do ("wait 5.1", "click Play");
